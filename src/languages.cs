@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using mirabyte.Mobile.TouchControls2.Dialogs;
 using Newtonsoft.Json.Linq;
 using System.Net;
 using System.Xml;
