@@ -1,0 +1,284 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using mirabyte.Mobile.TouchControls2;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace GooTranslate2.Tests
+{
+    /// <summary>
+    /// Runs each test body on one WinForms thread, as the program runs on its own, with the
+    /// stand-in server started once as the proxy that http_proxy names, and drives the program
+    /// through the events its controls are joined to.
+    /// </summary>
+    static class Ui
+    {
+        public static readonly string Release = Path.Combine(Path.GetTempPath(), "anuvadak-release-" + Process.GetCurrentProcess().Id);
+        static readonly Control invoker = StartUiThread();
+        static readonly Process server = StartServer();
+
+        static Control StartUiThread()
+        {
+            Control control = null;
+            ManualResetEvent ready = new ManualResetEvent(false);
+            Thread thread = new Thread(delegate()
+            {
+                control = new Control();
+                control.CreateControl();
+                ready.Set();
+                Application.Run();
+            });
+            thread.IsBackground = true;
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            ready.WaitOne();
+            return control;
+        }
+
+        static Process StartServer()
+        {
+            File.WriteAllText(Release, "1|http://downloads.example/new.cab|v1.2.0");
+            string port = new Uri(Environment.GetEnvironmentVariable("http_proxy")).Port.ToString();
+            ProcessStartInfo info = new ProcessStartInfo("mono", "TranslateServer.exe " + port + " " + Release);
+            info.WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory;
+            info.UseShellExecute = false;
+            info.RedirectStandardOutput = true;
+            Process process = Process.Start(info);
+            process.StandardOutput.ReadLine();
+            AppDomain.CurrentDomain.DomainUnload += delegate { process.Kill(); };
+            return process;
+        }
+
+        /// <summary>
+        /// Runs body on the UI thread and closes every form it left open.
+        /// </summary>
+        public static void Run(Action body)
+        {
+            Exception error = null;
+            invoker.Invoke((MethodInvoker)delegate
+            {
+                try
+                {
+                    body();
+                }
+                catch (Exception e)
+                {
+                    error = e;
+                }
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+                    form.Dispose();
+            });
+            if (error != null)
+                ExceptionDispatchInfo.Capture(error).Throw();
+        }
+
+        public static string SettingsFolder
+        {
+            get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "Anuvadak"); }
+        }
+
+        /// <summary>
+        /// A main window on an empty settings folder, shown as Program.Main shows it.
+        /// </summary>
+        public static Form1 NewForm1()
+        {
+            if (Directory.Exists(SettingsFolder))
+                Directory.Delete(SettingsFolder, true);
+            return ShowForm1();
+        }
+
+        public static Form1 ShowForm1()
+        {
+            Form1 form = new Form1();
+            form.Show();
+            return form;
+        }
+
+        /// <summary>
+        /// Pumps the UI thread's messages until done holds.
+        /// </summary>
+        public static void Until(Func<bool> done)
+        {
+            DateTime end = DateTime.Now.AddSeconds(30);
+            while (!done())
+            {
+                if (DateTime.Now > end)
+                    throw new TimeoutException();
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
+        public static void Wait(int milliseconds)
+        {
+            DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
+            Until(delegate { return DateTime.Now > end; });
+        }
+
+        public static T Get<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
+        }
+
+        public static object Call(object target, string name, params object[] args)
+        {
+            MethodInfo method = target.GetType().GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)
+                .First(m => m.Name == name && m.GetParameters().Length == args.Length);
+            try
+            {
+                return method.Invoke(target, args);
+            }
+            catch (TargetInvocationException e)
+            {
+                ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// A tap on a control: its Click event, as the form's designer code joined it.
+        /// </summary>
+        public static void Click(Control control)
+        {
+            Call(control, "OnClick", EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// A tap on a row of a touch list: it is scrolled into view, pressed and released.
+        /// </summary>
+        public static void Tap(TouchListBox list, int index)
+        {
+            list.SelectedIndex = index;
+            int y = 1 - Get<int>(list, "scroll");
+            for (int i = 0; i < index; i++)
+                y += list.Items[i].Height;
+            MouseEventArgs press = new MouseEventArgs(MouseButtons.Left, 1, 5, y, 0);
+            Call(list, "OnMouseDown", press);
+            Call(list, "OnMouseUp", press);
+        }
+
+        public static TouchListBox List(Form form)
+        {
+            return form.Controls.OfType<TouchListBox>().First();
+        }
+
+        public static string[] Rows(Form form)
+        {
+            return List(form).Items.Cast<TouchListDefaultItem>().Select(i => i.Text).ToArray();
+        }
+
+        /// <summary>
+        /// Runs act on the first open form that match accepts, once it shows: for the modal
+        /// dialogs that a handler opens and waits on.
+        /// </summary>
+        public static void OnDialog(Func<Form, bool> match, Action<Form> act)
+        {
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+            timer.Interval = 50;
+            timer.Tick += delegate
+            {
+                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && match(f));
+                if (form == null)
+                    return;
+                timer.Stop();
+                timer.Dispose();
+                act(form);
+            };
+            timer.Start();
+        }
+
+        public static void OnDialog<T>(Action<T> act) where T : Form
+        {
+            OnDialog(f => f is T, f => act((T)f));
+        }
+
+        /// <summary>
+        /// Closes the next message box, on whichever thread showed it, and gives its caption and
+        /// text.
+        /// </summary>
+        public static void OnMessageBox(Action<string> seen)
+        {
+            OnDialog(IsMessageBox, delegate(Form box)
+            {
+                seen(box.Text + ": " + Get<string>(box, "msgbox_text"));
+                box.BeginInvoke((MethodInvoker)box.Close);
+            });
+        }
+
+        public static bool IsMessageBox(Form form)
+        {
+            return form.GetType().Name == "MessageBoxForm";
+        }
+
+        /// <summary>
+        /// Collects what the program writes to standard output while body runs.
+        /// </summary>
+        public static string Output(Action body)
+        {
+            TextWriter old = Console.Out;
+            StringWriter output = new StringWriter();
+            Console.SetOut(output);
+            try
+            {
+                body();
+            }
+            finally
+            {
+                Console.SetOut(old);
+            }
+            return output.ToString();
+        }
+
+        /// <summary>
+        /// Sends the program's requests to a proxy at port while body runs: a port where nothing
+        /// listens stands for the server not running.
+        /// </summary>
+        public static void WithProxy(int port, Action body)
+        {
+            IWebProxy old = WebRequest.DefaultWebProxy;
+            WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", port);
+            try
+            {
+                body();
+            }
+            finally
+            {
+                WebRequest.DefaultWebProxy = old;
+            }
+        }
+
+        /// <summary>
+        /// Answers the program's next request with reply, as a service that sends that text would.
+        /// </summary>
+        public static void WithReply(string reply, Action body)
+        {
+            HttpListener listener = new HttpListener();
+            int port = 18000 + Process.GetCurrentProcess().Id % 1000;
+            listener.Prefixes.Add("http://*:" + port + "/");
+            listener.Start();
+            listener.BeginGetContext(delegate(IAsyncResult result)
+            {
+                HttpListenerContext context = listener.EndGetContext(result);
+                byte[] body2 = Encoding.UTF8.GetBytes(reply);
+                context.Response.OutputStream.Write(body2, 0, body2.Length);
+                context.Response.Close();
+            }, null);
+            try
+            {
+                WithProxy(port, body);
+            }
+            finally
+            {
+                listener.Close();
+            }
+        }
+    }
+}
