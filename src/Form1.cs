@@ -443,9 +443,9 @@ namespace GooTranslate2
             item.SubText = item.SubText.Replace("&quot;", "\"");
             item.SubText = item.SubText.Replace("&#60;", "<");
             item.SubText = item.SubText.Replace("&lt;", "<");
-            item.SubText = item.SubText.Replace("&#61;", ">");
+            item.SubText = item.SubText.Replace("&#62;", ">");
             item.SubText = item.SubText.Replace("&gt;", ">");
-            item.SubText = item.SubText.Replace("&amp;;", "&");
+            item.SubText = item.SubText.Replace("&amp;", "&");
 
             // Encoding to UTF-8 and back returns the same string for well-formed text. Only
             // unpaired surrogates change, to U+FFFD.
