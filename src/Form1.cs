@@ -171,7 +171,7 @@ namespace GooTranslate2
         private void touchPictureButton2_Click(object sender, EventArgs e)
         {
             this.inputPanel1.Enabled = false;            
-            languages lang = new languages(touchPictureButton3.Text, fromLanCode);
+            languages lang = new languages(touchPictureButton2.Text, fromLanCode);
             lang.ShowDialog();
             // The button text and code come from the dialog. fromLabel is kept so getText can look
             // the code up again if it is empty.
