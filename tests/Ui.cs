@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Text;
@@ -51,6 +53,7 @@ namespace GooTranslate2.Tests
             info.WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory;
             info.UseShellExecute = false;
             info.RedirectStandardOutput = true;
+            info.RedirectStandardError = true;
             Process process = Process.Start(info);
             process.StandardOutput.ReadLine();
             AppDomain.CurrentDomain.DomainUnload += delegate { process.Kill(); };
@@ -256,28 +259,56 @@ namespace GooTranslate2.Tests
         }
 
         /// <summary>
-        /// Answers the program's next request with reply, as a service that sends that text would.
+        /// Answers each request of the program with reply while body runs, as a service that sends
+        /// that text would, after a delay in milliseconds.
         /// </summary>
-        public static void WithReply(string reply, Action body)
+        public static void WithReply(string reply, Action body, int delay = 0)
         {
-            HttpListener listener = new HttpListener();
-            int port = 18000 + Process.GetCurrentProcess().Id % 1000;
-            listener.Prefixes.Add("http://*:" + port + "/");
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            List<TcpClient> clients = new List<TcpClient>();
             listener.Start();
-            listener.BeginGetContext(delegate(IAsyncResult result)
+            Thread thread = new Thread(delegate()
             {
-                HttpListenerContext context = listener.EndGetContext(result);
-                byte[] body2 = Encoding.UTF8.GetBytes(reply);
-                context.Response.OutputStream.Write(body2, 0, body2.Length);
-                context.Response.Close();
-            }, null);
+                try
+                {
+                    while (true)
+                    {
+                        TcpClient client = listener.AcceptTcpClient();
+                        lock (clients)
+                            clients.Add(client);
+                        try
+                        {
+                            NetworkStream stream = client.GetStream();
+                            int last = 0;
+                            while (last != 0x0d0a0d0a)
+                                last = (last << 8) | stream.ReadByte();
+                            Thread.Sleep(delay);
+                            byte[] text = Encoding.UTF8.GetBytes(reply);
+                            byte[] head = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: " + text.Length + "\r\nConnection: close\r\n\r\n");
+                            stream.Write(head, 0, head.Length);
+                            stream.Write(text, 0, text.Length);
+                            client.Close();
+                        }
+                        catch (Exception)
+                        {
+                        }
+                    }
+                }
+                catch (Exception)
+                {
+                }
+            });
+            thread.IsBackground = true;
+            thread.Start();
             try
             {
-                WithProxy(port, body);
+                WithProxy(((IPEndPoint)listener.LocalEndpoint).Port, body);
             }
             finally
             {
-                listener.Close();
+                listener.Stop();
+                lock (clients)
+                    clients.ForEach(c => c.Close());
             }
         }
     }
