@@ -165,9 +165,11 @@ namespace TranslateServer
             return (text ?? "").Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
         }
 
+        static readonly char[] punctuation = { '.', ',', '!', '?', ';', ':' };
+
         static string Bare(string word)
         {
-            return word.TrimEnd('.', ',', '!', '?', ';', ':').ToLowerInvariant();
+            return word.TrimEnd(punctuation).ToLowerInvariant();
         }
 
         // Word by word; unknown words pass through unchanged. The romanization is given only when
@@ -182,7 +184,7 @@ namespace TranslateServer
             foreach (string word in words)
             {
                 string bare = Bare(word);
-                string rest = word.Substring(word.TrimEnd('.', ',', '!', '?', ';', ':').Length);
+                string rest = word.Substring(word.TrimEnd(punctuation).Length);
                 Entry e = glossary.FirstOrDefault(g => g.From == from && g.To == to && g.Word == bare);
                 if (e == null)
                 {
