@@ -3,7 +3,7 @@
 # stand-in server (stubs/server) as its HTTP proxy; the server stops when the program ends.
 set -e
 cd "$(dirname "$0")"
-PORT=${ANUVADAK_PORT:-8642}
+PORT=${SERVER_PORT:-8642}
 dotnet build -c Release -nologo -v q src/GooTranslate2.csproj
 dotnet build -c Release -nologo -v q stubs/server/TranslateServer.csproj
 mkdir -p /Windows

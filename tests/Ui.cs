@@ -23,7 +23,7 @@ namespace GooTranslate2.Tests
     /// </summary>
     static class Ui
     {
-        public static readonly string Release = Path.Combine(Path.GetTempPath(), "anuvadak-release-" + Process.GetCurrentProcess().Id);
+        public static readonly string Release = Path.Combine(Path.GetTempPath(), "translate-release-" + Process.GetCurrentProcess().Id);
         static readonly Control invoker = StartUiThread();
         static readonly Process server = StartServer();
 
