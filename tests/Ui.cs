@@ -264,6 +264,16 @@ namespace GooTranslate2.Tests
         /// </summary>
         public static void WithReply(string reply, Action body, int delay = 0)
         {
+            WithReplies(delegate(string head) { Thread.Sleep(delay); return reply; }, body);
+        }
+
+        /// <summary>
+        /// Answers each request, on a thread of its own, with what answer gives for the request's
+        /// head. With split above 0 the reply's first split bytes are sent, then after a pause the
+        /// rest, as a slow network hands them on.
+        /// </summary>
+        public static void WithReplies(Func<string, string> answer, Action body, int split = 0)
+        {
             TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
             List<TcpClient> clients = new List<TcpClient>();
             listener.Start();
@@ -276,22 +286,27 @@ namespace GooTranslate2.Tests
                         TcpClient client = listener.AcceptTcpClient();
                         lock (clients)
                             clients.Add(client);
-                        try
+                        ThreadPool.QueueUserWorkItem(delegate
                         {
-                            NetworkStream stream = client.GetStream();
-                            int last = 0;
-                            while (last != 0x0d0a0d0a)
-                                last = (last << 8) | stream.ReadByte();
-                            Thread.Sleep(delay);
-                            byte[] text = Encoding.UTF8.GetBytes(reply);
-                            byte[] head = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: " + text.Length + "\r\nConnection: close\r\n\r\n");
-                            stream.Write(head, 0, head.Length);
-                            stream.Write(text, 0, text.Length);
-                            client.Close();
-                        }
-                        catch (Exception)
-                        {
-                        }
+                            try
+                            {
+                                NetworkStream stream = client.GetStream();
+                                StringBuilder head = new StringBuilder();
+                                while (!head.ToString().EndsWith("\r\n\r\n"))
+                                    head.Append((char)stream.ReadByte());
+                                byte[] text = Encoding.UTF8.GetBytes(answer(head.ToString()));
+                                byte[] top = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: " + text.Length + "\r\nConnection: close\r\n\r\n");
+                                stream.Write(top, 0, top.Length);
+                                stream.Write(text, 0, split);
+                                stream.Flush();
+                                Thread.Sleep(split > 0 ? 200 : 0);
+                                stream.Write(text, split, text.Length - split);
+                                client.Close();
+                            }
+                            catch (Exception)
+                            {
+                            }
+                        });
                     }
                 }
                 catch (Exception)
