@@ -258,6 +258,9 @@ namespace GooTranslate2
             StringBuilder fromBuilder = new StringBuilder();
 
             Byte[] fromBuffer = new byte[8192];
+            // The decoder keeps a character whose bytes fall across two reads.
+            Decoder fromDecoder = Encoding.UTF8.GetDecoder();
+            char[] fromChars = new char[Encoding.UTF8.GetMaxCharCount(fromBuffer.Length)];
 
             string BaseAddress = "http://ajax.googleapis.com/ajax/services/language/translate";
             string convText=string.Empty;
@@ -305,29 +308,32 @@ namespace GooTranslate2
             try
             {
                 fromRequest.KeepAlive = true;
-                HttpWebResponse httpFromResponse = (HttpWebResponse)fromRequest.GetResponse();
-                Stream fromStream = httpFromResponse.GetResponseStream();
-
-                string strFrom = null;
-                int count = 0;
-
-                do
+                // The response is closed however the read ends.
+                using (HttpWebResponse httpFromResponse = (HttpWebResponse)fromRequest.GetResponse())
                 {
-                    // Read returns 0 only at end of stream, which ends the loop. Each chunk holds
-                    // at most 8192 bytes.
-                    count = fromStream.Read(fromBuffer, 0, fromBuffer.Length);
+                    Stream fromStream = httpFromResponse.GetResponseStream();
 
-                    if (count != 0)
+                    string strFrom = null;
+                    int count = 0;
+
+                    do
                     {
-                        strFrom = Encoding.UTF8.GetString(fromBuffer, 0, count);
-                        fromBuilder.Append(strFrom);
+                        // Read returns 0 only at end of stream, which ends the loop. Each chunk holds
+                        // at most 8192 bytes.
+                        count = fromStream.Read(fromBuffer, 0, fromBuffer.Length);
 
-                    }
+                        if (count != 0)
+                        {
+                            strFrom = new string(fromChars, 0, fromDecoder.GetChars(fromBuffer, 0, count, fromChars, 0));
+                            fromBuilder.Append(strFrom);
 
-                } while (count > 0);
+                        }
+
+                    } while (count > 0);
 
 
-                fromStream.Close();
+                    fromStream.Close();
+                }
                 fromRequest.Abort();
 
 
@@ -692,6 +698,8 @@ namespace GooTranslate2
 
             StringBuilder fromBuilder = new StringBuilder();
             Byte[] fromBuffer = new byte[8192];
+            Decoder fromDecoder = Encoding.UTF8.GetDecoder();
+            char[] fromChars = new char[Encoding.UTF8.GetMaxCharCount(fromBuffer.Length)];
 
             if (useSub == false)
                 fromRequest = (HttpWebRequest)HttpWebRequest.Create(
@@ -703,27 +711,29 @@ namespace GooTranslate2
                     toSubLanCode);
 
             fromRequest.KeepAlive = true;
-            HttpWebResponse httpFromResponse = (HttpWebResponse)fromRequest.GetResponse();
-            Stream fromStream = httpFromResponse.GetResponseStream();
-
-            string strFrom = null;
-            int count = 0;
-
-            do
+            using (HttpWebResponse httpFromResponse = (HttpWebResponse)fromRequest.GetResponse())
             {
-                count = fromStream.Read(fromBuffer, 0, fromBuffer.Length);
-                if (count != 0)
+                Stream fromStream = httpFromResponse.GetResponseStream();
+
+                string strFrom = null;
+                int count = 0;
+
+                do
                 {
-                    strFrom = Encoding.UTF8.GetString(fromBuffer, 0, count);
-                    fromBuilder.Append(strFrom);
-                }
+                    count = fromStream.Read(fromBuffer, 0, fromBuffer.Length);
+                    if (count != 0)
+                    {
+                        strFrom = new string(fromChars, 0, fromDecoder.GetChars(fromBuffer, 0, count, fromChars, 0));
+                        fromBuilder.Append(strFrom);
+                    }
 
-            } while (count > 0);
+                } while (count > 0);
 
 
-            fromStream.Close();
+                fromStream.Close();
 
-            httpFromResponse.Close();
+                httpFromResponse.Close();
+            }
             fromRequest.Abort();
 
             string convText = getTranslatedText(fromBuilder.ToString());
