@@ -369,17 +369,17 @@ namespace GooTranslate2
             if (this.Selected)
             {
                 g.FillRectangle(bgb, nxtRect);
-                b = new SolidBrush(Color.White);
-                tBrush = new SolidBrush(Color.White);
-                rBrush = new SolidBrush(Color.White);
+                b.Color = Color.White;
+                tBrush.Color = Color.White;
+                rBrush.Color = Color.White;
             }
             else
                 if (this.Index % 2 == 0)
-                    g.FillRectangle(new SolidBrush(Color.White), nxtRect);
+                    using (SolidBrush white = new SolidBrush(Color.White)) g.FillRectangle(white, nxtRect);
                 else
-                    g.FillRectangle(new SolidBrush(Color.FromArgb(224, 224, 224)), nxtRect);
+                    using (SolidBrush grey = new SolidBrush(Color.FromArgb(224, 224, 224))) g.FillRectangle(grey, nxtRect);
 
-            g.DrawRectangle(new Pen(Color.FromArgb(255, 255, 255)), nxtRect);
+            using (Pen border = new Pen(Color.FromArgb(255, 255, 255))) g.DrawRectangle(border, nxtRect);
 
             // Every band is the working-area width minus 15, not the clip width. Each next band
             // starts 2 pixels below the one above, e.g. hit2 = 20 gives r1 height 22, so r2 starts
@@ -439,7 +439,6 @@ namespace GooTranslate2
             Rectangle r10 = new Rectangle(r9.Left, r9.Top + (r9.Height + 2), Screen.PrimaryScreen.WorkingArea.Width - 15, (int) hit10*3);
             if (pronoun != "")
             {
-                SolidBrush sb = new SolidBrush(Color.Silver);
                 g.DrawString("Pronoun : " + this.pronoun, fSubText, rBrush, r10);
             }
 
@@ -450,7 +449,6 @@ namespace GooTranslate2
             tBrush.Dispose();
             b.Dispose();
             rBrush.Dispose();
-            g.Dispose();
 
         }
         
@@ -482,6 +480,7 @@ namespace GooTranslate2
 
 					if (newword) 
 					{
+						currentLength += word.Length + 1;
 						// No space is added after a line ending in ".".
 						if (currentMaterial.EndsWith("."))
 						{

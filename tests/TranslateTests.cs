@@ -1,5 +1,7 @@
+using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
 using mirabyte.Mobile.TouchControls2;
@@ -49,6 +51,17 @@ namespace GooTranslate2.Tests
                 Assert.Equal("水, お湯", item.Noun);
                 Assert.Equal("hola mundo", Item(form, 1).SubText);
                 Assert.Equal("", Item(form, 1).Roman);
+                // A list may paint every row with one Graphics: the row leaves it usable.
+                using (Bitmap bitmap = new Bitmap(240, item.Height))
+                using (Graphics g = Graphics.FromImage(bitmap))
+                {
+                    item.OnPaint(new PaintEventArgs(g, new Rectangle(0, 0, 240, item.Height)));
+                    g.Clear(Color.White);
+                }
+                // A character whose bytes arrive in two reads.
+                string reply = "{\"responseData\":{\"translatedText\":\"水\"},\"responseStatus\":200}";
+                Ui.WithReplies(head => reply, () => Translate(form, "x"), reply.IndexOf('水') + 1);
+                Assert.Equal("水", Item(form, 0).SubText);
             });
         }
 
