@@ -48,6 +48,7 @@ namespace GooTranslate2
         /// </summary>
         public bool useOne =  false;
         public Thread t;
+        private object getTextLock = new object();
         public string text2beConverted=string.Empty;
         public string AppPath = string.Empty;
         public string filePath = string.Empty;
@@ -243,6 +244,11 @@ namespace GooTranslate2
         /// </summary>
         private void getText()
         {
+            // The requests share the codes, the phrase and the word-class fields, so they run one
+            // at a time, and a request that a newer one (t) replaced ends without showing.
+            lock (getTextLock)
+            {
+            if (t != Thread.CurrentThread) return;
 
             // In instant mode a request starts on every keystroke, so the wait cursor is left off.
             if (!useOne)
@@ -362,7 +368,9 @@ namespace GooTranslate2
                 }
 
 
+                if (t != Thread.CurrentThread) return;
                 SetFormVisible(convText,roman);
+                return;
             }
 
             catch (WebException ex)
@@ -391,6 +399,14 @@ namespace GooTranslate2
 
                 MessageBox.Show("CONEXC1: Anuvadak encountered an error"
                 , "Error!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+            }
+            // Only an error gets here. The caption and cursor come back as writeToList sets them,
+            // unless a newer request has taken them over.
+            if (t == Thread.CurrentThread)
+            {
+                SetControlPropertyThreadSafe(touchPictureButton1, "Text", "Translate");
+                Cursor.Current = Cursors.Default;
+            }
             }
         }
 

@@ -124,6 +124,21 @@ namespace GooTranslate2.Tests
                 Assert.Single(History(form).Items);
                 box.TextBoxText = "";
                 Assert.Empty(History(form).Items);
+                // An older request that answers after a newer one does not replace its item.
+                Ui.WithReplies(delegate(string head)
+                {
+                    Thread.Sleep(head.Contains("q=cat") ? 1000 : 0);
+                    return "{\"responseData\":{\"translatedText\":\"" + (head.Contains("cat") ? "gato" : "perro") + "\"},\"responseStatus\":200}";
+                }, delegate
+                {
+                    box.TextBoxText = "cat";
+                    box.TextBoxText = "dog";
+                    Ui.Until(() => History(form).Items.Count == 1 && Item(form, 0).SubText == "perro");
+                    Ui.Wait(1500);
+                });
+                Assert.Single(History(form).Items);
+                Assert.Equal("Phrase (EN):dog", Item(form, 0).Text);
+                Assert.Equal("perro", Item(form, 0).SubText);
                 Ui.Click(check);
                 Assert.False(form.useOne);
             });
@@ -190,7 +205,6 @@ namespace GooTranslate2.Tests
                 });
                 Assert.StartsWith("Error in Connecting: CONWEBEXC1: Anuvadak requires active data connection", message);
                 Assert.Empty(History(form).Items);
-                Ui.Click(button);
                 Assert.Equal("Translate", button.Text);
                 Translate(form, "hello");
                 Assert.Equal("hola", Item(form, 0).SubText);
