@@ -1023,7 +1023,21 @@ namespace GooTranslate2
                     // The item's language becomes the source and the chosen language becomes the
                     // target.
                     this.fromSubLanCode = ((MyListItem)sender).Tag.ToString();
-                    openConnection(((MyListItem)sender).SubText, true);
+                    try
+                    {
+                        openConnection(((MyListItem)sender).SubText, true);
+                    }
+                    catch (WebException)
+                    {
+                        MessageBox.Show("CONWEBEXC1: Anuvadak requires active data connection to translate."
+                               + "Please connect your mobile device to internet."
+                        , "Error in Connecting", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                    }
+                    catch (Exception)
+                    {
+                        MessageBox.Show("CONEXC1: Anuvadak encountered an error"
+                        , "Error!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+                    }
                 }
                 Cursor.Current = Cursors.Default;
             }

@@ -185,6 +185,17 @@ namespace GooTranslate2.Tests
                 Assert.Equal("Translation (EN):", Item(form, 0).TText);
                 Assert.Equal("hello world", Item(form, 0).SubText);
                 Assert.False(Item(form, 1).Selected);
+                // Without a connection the message shows and the window stays.
+                string message = null;
+                Ui.OnMessageBox(m => message = m);
+                Ui.OnDialog<languages>(delegate(languages options)
+                {
+                    Ui.Tap(Ui.List(options), 5);
+                    Ui.Tap(Ui.List(options), 0);
+                });
+                Ui.WithProxy(1, () => Ui.Tap(History(form), 0));
+                Assert.StartsWith("Error in Connecting: CONWEBEXC1", message);
+                Assert.Equal(2, History(form).Items.Count);
             });
         }
 
