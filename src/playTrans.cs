@@ -30,6 +30,10 @@ namespace GooTranslate2
 
         public void play()
         {
+            // Without speech (no connection, or the service refuses) nothing plays, the cursor
+            // comes back and the connection message shows.
+            try
+            {
             // True selects the MP3 service, false the WAV service.
             if (format == true)
             {
@@ -58,6 +62,14 @@ namespace GooTranslate2
                     IntPtr rc = SndPlaySync(filePath, 0x0000);
                 }
             }
+            }
+            catch (WebException)
+            {
+                Cursor.Current = Cursors.Default;
+                MessageBox.Show("CONWEBEXC1: Anuvadak requires active data connection to translate."
+                       + "Please connect your mobile device to internet."
+                , "Error in Connecting", MessageBoxButtons.OK, MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+            }
         }
 
         public void DownloadFileBinary(string localFile, string downloadUrl,bool mp3)
@@ -69,21 +81,23 @@ namespace GooTranslate2
             
             webRequest.UserAgent = "Mozilla/5.0 (Windows; U; Windows NT 6.1; en-US; rv:1.9.2.3) Gecko/20100401 Firefox/3.6.3";
             webRequest.Accept = "text/html,application/xhtml+xml,application/xml;q=0.9,*/*;q=0.8";
-            HttpWebResponse webResp = (HttpWebResponse)webRequest.GetResponse();
-            Stream stream = webResp.GetResponseStream();
             // FileMode.Create truncates any earlier file, so each call overwrites the previous
             // audio.
-            FileStream fStream = new FileStream(localFile, FileMode.Create);
-            byte[] bbuff = new byte[4096];
-            // Copies in 4096-byte chunks until Read returns zero at end of stream.
-            int numrad = stream.Read(bbuff, 0, bbuff.Length);
-            while (numrad > 0)
+            using (HttpWebResponse webResp = (HttpWebResponse)webRequest.GetResponse())
+            using (Stream stream = webResp.GetResponseStream())
+            using (FileStream fStream = new FileStream(localFile, FileMode.Create))
             {
-                fStream.Write(bbuff, 0, numrad);
-                numrad = stream.Read(bbuff, 0, bbuff.Length);
+                byte[] bbuff = new byte[4096];
+                // Copies in 4096-byte chunks until Read returns zero at end of stream.
+                int numrad = stream.Read(bbuff, 0, bbuff.Length);
+                while (numrad > 0)
+                {
+                    fStream.Write(bbuff, 0, numrad);
+                    numrad = stream.Read(bbuff, 0, bbuff.Length);
+                }
+                fStream.Close();
+                stream.Close();
             }
-            fStream.Close();
-            stream.Close();
         }
     }
 }

@@ -38,6 +38,21 @@ namespace GooTranslate2.Tests
         public void ListenGoogleFetchesMp3Speech()
         {
             Listen(0, "out.mp3", "FF-F3");
+            // Without a connection the program stays and shows the connection message.
+            Ui.Run(delegate
+            {
+                Form1 form = Ui.NewForm1();
+                TranslateTests.Translate(form, "hello world");
+                string message = null;
+                Ui.OnDialog<languages>(options => Ui.Tap(Ui.List(options), 0));
+                Ui.OnMessageBox(m => message = m);
+                Ui.WithProxy(1, delegate
+                {
+                    Ui.Tap(Ui.Get<TouchListBox>(form, "touchListBox1"), 0);
+                    Ui.Until(() => message != null);
+                });
+                Assert.StartsWith("Error in Connecting: CONWEBEXC1", message);
+            });
         }
 
         [Fact]
