@@ -948,7 +948,7 @@ namespace GooTranslate2
             // one. Commas sit at matching positions in both, so they map to themselves. IndexOf
             // takes the first occurrence, so a character listed twice uses its first pairing.
             string normal = " Ȧ,ȧ,  Ạ,ạ , Ặ,ặ , Ậ,ậ,  Ǡ,ǡ , Ḃ,ḃ , Ḅ,ḅ , Ċ,ċ , Ḋ,ḋ , Ḍ,ḍ , Ė,ė , Ẹ,ẹ , Ḟ,ḟ,  Ġ,ġ,  Ḣ,ḣ,  Ḥ,ḥ, I,i,  İ,i , I,ı,  Ị,ị , Ḳ,ḳ,  Ḷ,ḷ , Ṁ,ṁ , Ṃ,ṃ , Ṅ,ṅ , Ṇ,ṇ , Ȯ,ȯ , Ọ,ọ , Ợ,ợ,  Ṗ,ṗ , Ṙ,ṙ , Ṛ,ṛ , Ṡ,ṡ , Ṣ,ṣ , ẛ,  Ṫ,ṫ , Ṭ,ṭ , Ụ,ụ , Ự,ự,  Ṿ,ṿ,  Ẇ,ẇ,  Ẉ,ẉ,  Ẋ,ẋ,  Ẏ,ẏ,  Ỵ,ỵ,  Ż,ż,  Ẓ,ẓ";
-            string special = " A,a,  A,a , A,a , A,a,  A,a , B,b , B,b , C,c , D,d , D,d , E,e , E,e , F,f,  G,g,  H,h,  H,h, I,i,  I,i , I,i,  I,i , K,k,  L,l , M,m , M,m , N,n , N,n , O,o , O,o , O,o,  P,p , R,r , R,r , S,s , S,s , i,  T,t , T,t , U,u , U,u,  V,v,  W,w,  W,w,  X,x,  Y,y,  Y,y,  Z,z,  Z,z";
+            string special = " A,a,  A,a , A,a , A,a,  A,a , B,b , B,b , C,c , D,d , D,d , E,e , E,e , F,f,  G,g,  H,h,  H,h, I,i,  I,i , I,i,  I,i , K,k,  L,l , M,m , M,m , N,n , N,n , O,o , O,o , O,o,  P,p , R,r , R,r , S,s , S,s , s,  T,t , T,t , U,u , U,u,  V,v,  W,w,  W,w,  X,x,  Y,y,  Y,y,  Z,z,  Z,z";
             normal = normal.Replace(" ", "");
             special = special.Replace(" ", "");
 
@@ -1135,23 +1135,23 @@ namespace GooTranslate2
             
             fromRequest.UserAgent = "Mozilla/5.0 (Windows; U; Windows NT 6.1; en-US; rv:1.9.2.3) Gecko/20100401 Firefox/3.6.3";
             fromRequest.Accept = "text/html,application/xhtml+xml,application/xml;q=0.9,*/*;q=0.8";
-            HttpWebResponse httpFromResponse = (HttpWebResponse)fromRequest.GetResponse();
-            Stream fromStream = httpFromResponse.GetResponseStream();
-            FileStream localFileStream = new FileStream(localFile, FileMode.Create);
-
-
-            // Loop through the buffer until the buffer is empty
-            byte[] b = new byte[4096];
-            int fromContentLength = fromStream.Read(b, 0, b.Length);
-            while (fromContentLength > 0)
+            using (HttpWebResponse httpFromResponse = (HttpWebResponse)fromRequest.GetResponse())
+            using (Stream fromStream = httpFromResponse.GetResponseStream())
+            using (FileStream localFileStream = new FileStream(localFile, FileMode.Create))
             {
-                localFileStream.Write(b, 0, fromContentLength);
-                fromContentLength = fromStream.Read(b, 0, b.Length);
-            }
+                // Loop through the buffer until the buffer is empty
+                byte[] b = new byte[4096];
+                int fromContentLength = fromStream.Read(b, 0, b.Length);
+                while (fromContentLength > 0)
+                {
+                    localFileStream.Write(b, 0, fromContentLength);
+                    fromContentLength = fromStream.Read(b, 0, b.Length);
+                }
 
-            // Close the file stream and the response stream
-            localFileStream.Close();
-            fromStream.Close();
+                // Close the file stream and the response stream
+                localFileStream.Close();
+                fromStream.Close();
+            }
         }
         
 
@@ -1376,7 +1376,6 @@ namespace GooTranslate2
                 root.AppendChild(fav);
                 fav.SetAttribute("num", action);
                 doc.Save(file);
-                menuItem5.Enabled = false;
 
             }
             loadNumberOfItems();
@@ -1820,9 +1819,9 @@ namespace GooTranslate2
                 def = false;
                 menuItem5.Text = "Mark as Default";
                 if (vga == true)
-                    touchPictureButton5.BackgroundImage = (global::GooTranslate2.Properties.Resources.defaultColorBig);
+                    touchPictureButton5.BackgroundImage = (global::GooTranslate2.Properties.Resources.defaultColorBlack);
                 else
-                    touchPictureButton5.BackgroundImage = (global::GooTranslate2.Properties.Resources.defaultColorSmall);
+                    touchPictureButton5.BackgroundImage = (global::GooTranslate2.Properties.Resources.defaultColorBlackSmall);
             }
         }
 

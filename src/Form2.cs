@@ -59,22 +59,24 @@ namespace GooTranslate2
             {
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create("http://updates.example/anuvadakupdate/");
                 request.UserAgent = "AnuvadakOnly";
-                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
-                Stream responseStream = response.GetResponseStream();
-                string str = null;
-                int size = 0;
-                do
+                using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
+                using (Stream responseStream = response.GetResponseStream())
                 {
-                    size = responseStream.Read(data, 0, data.Length);
-                    if (size != 0)
+                    string str = null;
+                    int size = 0;
+                    do
                     {
-                        str = Encoding.UTF8.GetString(data, 0, size);
-                        buffer.Append(str);
+                        size = responseStream.Read(data, 0, data.Length);
+                        if (size != 0)
+                        {
+                            str = Encoding.UTF8.GetString(data, 0, size);
+                            buffer.Append(str);
+                        }
                     }
+                    while (size > 0);
+                    response.Close();
+                    responseStream.Close();
                 }
-                while (size > 0);
-                response.Close();
-                responseStream.Close();
                 string result = buffer.ToString();
                 string state = result.Split(new char[] { '|' }).GetValue(0).ToString();
                 string URL = result.Split(new char[] { '|' }).GetValue(1).ToString();

@@ -208,14 +208,15 @@ namespace GooTranslate2
             foreach (KeyValuePair<string, string> myKey in myList)
             {
                 i++;
-                // The comparison is exact and case-sensitive. If no code matches, the loop
-                // finishes with i on the last index, so the last language ends up selected.
+                // The comparison is exact and case-sensitive. If no code matches, no language
+                // ends up selected.
                 if (myKey.Value == langFullCode)
                 {
                     //break out, i has the index we are searching for
                     break;
                 }
             }
+            if (i >= 0 && myList[i].Value != langFullCode) i = -1;
 
             langList.SelectedIndex = i;
 
@@ -251,7 +252,7 @@ namespace GooTranslate2
             initVoiceNotSupportedList();
             loadLanguages();
             initLangList();
-            langpair.Remove("Auto");
+            langpair.Remove("Auto-Detect");
             // Drops the first row and the first myList entry together. This keeps row indices and
             // myList indices aligned for the search below.
             langList.Items.RemoveAt(0);
@@ -272,6 +273,7 @@ namespace GooTranslate2
                 break;
                 }
             }
+            if (i >= 0 && myList[i].Value != langFullCode) i = -1;
 
             langList.SelectedIndex = i;
         }
@@ -987,22 +989,24 @@ namespace GooTranslate2
         {
             HttpWebRequest wreq = (HttpWebRequest)WebRequest.Create(downloadUrl);
             wreq.Method = "GET";
-            HttpWebResponse res = (HttpWebResponse)wreq.GetResponse();
-            Stream sin = res.GetResponseStream();
-            FileStream sout = new FileStream(localFile, FileMode.Create);
-            byte[] buffer = new Byte[4096];  // 4K buffer
-            int bytesRead;
-
-            bytesRead = sin.Read(buffer, 0, buffer.Length);
-
-            while (bytesRead > 0)
+            using (HttpWebResponse res = (HttpWebResponse)wreq.GetResponse())
+            using (Stream sin = res.GetResponseStream())
+            using (FileStream sout = new FileStream(localFile, FileMode.Create))
             {
-                sout.Write(buffer, 0, bytesRead);
-                bytesRead = sin.Read(buffer, 0, buffer.Length);
-            }
+                byte[] buffer = new Byte[4096];  // 4K buffer
+                int bytesRead;
 
-            sout.Close();
-            sin.Close();
+                bytesRead = sin.Read(buffer, 0, buffer.Length);
+
+                while (bytesRead > 0)
+                {
+                    sout.Write(buffer, 0, bytesRead);
+                    bytesRead = sin.Read(buffer, 0, buffer.Length);
+                }
+
+                sout.Close();
+                sin.Close();
+            }
         }
 
         private void sendSms_OnItemClick(object sender, mirabyte.Mobile.TouchControls2.ItemEventArgs e)
