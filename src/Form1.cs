@@ -299,7 +299,7 @@ namespace GooTranslate2
                 // en|es.
                 fromRequest = (HttpWebRequest)HttpWebRequest.Create(
                     "http://ajax.googleapis.com/ajax/services/language/translate?v=1.0&q="
-                    + Norrora.NewHttpUtility.UrlEncode(text2beConverted) + "&langpair="+fromLanCode+"|" +
+                    + System.Web.HttpUtility.UrlEncode(text2beConverted) + "&langpair="+fromLanCode+"|" +
                     toLanCode);
 
             }
@@ -307,7 +307,7 @@ namespace GooTranslate2
             {
                 fromRequest = (HttpWebRequest)HttpWebRequest.Create(
                     "http://ajax.googleapis.com/ajax/services/language/translate?v=1.0&q="
-                    + Norrora.NewHttpUtility.UrlEncode(text2beConverted) + "&langpair=" + fromSubLanCode + "|" +
+                    + System.Web.HttpUtility.UrlEncode(text2beConverted) + "&langpair=" + fromSubLanCode + "|" +
                     toSubLanCode);
             }
 
@@ -352,7 +352,7 @@ namespace GooTranslate2
                 if (useSub == false)
                 {
                     tempTrans = "http://translate.google.com/translate_a/t?client=t&text=" +
-                        Norrora.NewHttpUtility.UrlEncode(origText) + "&sl=" +
+                        System.Web.HttpUtility.UrlEncode(origText) + "&sl=" +
                         fromLanCode + "&hl=en&tl=" + toLanCode;
                     // getRoman also fills abb, con, noun, interject, advrb, verb and pronoun,
                     // which writeToList reads. It must therefore finish before SetFormVisible.
@@ -361,7 +361,7 @@ namespace GooTranslate2
                 else
                 {
                     tempTrans = "http://translate.google.com/translate_a/t?client=t&text=" +
-                       Norrora.NewHttpUtility.UrlEncode(origText) + "&sl=" +
+                       System.Web.HttpUtility.UrlEncode(origText) + "&sl=" +
                        fromSubLanCode + "&hl=en&tl=" + toSubLanCode;
 
                     roman = getRoman(tempTrans);
@@ -719,11 +719,11 @@ namespace GooTranslate2
 
             if (useSub == false)
                 fromRequest = (HttpWebRequest)HttpWebRequest.Create(
-                    "http://ajax.googleapis.com/ajax/services/language/translate?v=1.0&q=" + Norrora.NewHttpUtility.UrlEncode(text2beConverted) + "&langpair=" + fromLanCode + "|" +
+                    "http://ajax.googleapis.com/ajax/services/language/translate?v=1.0&q=" + System.Web.HttpUtility.UrlEncode(text2beConverted) + "&langpair=" + fromLanCode + "|" +
                     toLanCode);
             else
                 fromRequest = (HttpWebRequest)HttpWebRequest.Create(
-                    "http://ajax.googleapis.com/ajax/services/language/translate?v=1.0&q=" + Norrora.NewHttpUtility.UrlEncode(text2beConverted) + "&langpair=" + fromSubLanCode + "|" +
+                    "http://ajax.googleapis.com/ajax/services/language/translate?v=1.0&q=" + System.Web.HttpUtility.UrlEncode(text2beConverted) + "&langpair=" + fromSubLanCode + "|" +
                     toSubLanCode);
 
             fromRequest.KeepAlive = true;
@@ -759,14 +759,14 @@ namespace GooTranslate2
             if (useSub == false)
             {
                 tempTrans = "http://translate.google.com/translate_a/t?client=t&text=" +
-                    Norrora.NewHttpUtility.UrlEncode(text) + "&sl=" +
+                    System.Web.HttpUtility.UrlEncode(text) + "&sl=" +
                     fromLanCode + "&hl=en&tl=" + toLanCode;
                 roman = getRoman(tempTrans);
             }
             else
             {
                 tempTrans = "http://translate.google.com/translate_a/t?client=t&text=" +
-                   Norrora.NewHttpUtility.UrlEncode(text) + "&sl=" +
+                   System.Web.HttpUtility.UrlEncode(text) + "&sl=" +
                    fromSubLanCode + "&hl=en&tl=" + toSubLanCode;
                 roman = getRoman(tempTrans);
             }

@@ -3,7 +3,7 @@ using System.Net;
 using System.IO;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
-using SynqIt;
+using System.Web;
 
 namespace GooTranslate2
 {
