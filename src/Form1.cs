@@ -472,8 +472,7 @@ namespace GooTranslate2
             // Encoding to UTF-8 and back returns the same string for well-formed text. Only
             // unpaired surrogates change, to U+FFFD.
             byte[] bytes = Encoding.UTF8.GetBytes(item.SubText);
-            String myBikkadUTF8String = Encoding.UTF8.GetString(bytes, 0, bytes.Length);
-            item.SubText = myBikkadUTF8String;
+            item.SubText = Encoding.UTF8.GetString(bytes, 0, bytes.Length);
             item.Roman = roman;
 
             item.TextFontColor = Color.Gray;
@@ -489,11 +488,11 @@ namespace GooTranslate2
             Graphics g1 = this.CreateGraphics();
             Font font1 = new Font("Arial", 8, System.Drawing.FontStyle.Bold);
             SizeF size1 = g1.MeasureString(item.Text, font1);
-            if (size1.Width > (float.Parse(Screen.PrimaryScreen.WorkingArea.Width.ToString())))
+            if (size1.Width > Screen.PrimaryScreen.WorkingArea.Width)
             {
 
 
-                float temp = size1.Width / (float.Parse(Screen.PrimaryScreen.WorkingArea.Width.ToString()));
+                float temp = size1.Width / Screen.PrimaryScreen.WorkingArea.Width;
                 size1.Height = size1.Height * (temp + 2);
 
             }
@@ -512,11 +511,11 @@ namespace GooTranslate2
             item.TText = sub;
             SizeF size2 = g2.MeasureString(sub + item.SubText, font1);
 
-            if (size2.Width > (float.Parse(Screen.PrimaryScreen.WorkingArea.Width.ToString())))
+            if (size2.Width > Screen.PrimaryScreen.WorkingArea.Width)
             {
 
 
-                float temp = size2.Width / (float.Parse(Screen.PrimaryScreen.WorkingArea.Width.ToString()));
+                float temp = size2.Width / Screen.PrimaryScreen.WorkingArea.Width;
                 size2.Height = size2.Height * (temp + 2);
             }
             item.Ht2 = size2.Height;
@@ -530,10 +529,10 @@ namespace GooTranslate2
                 Graphics g3 = this.CreateGraphics();
                 size3 = g3.MeasureString("Romanization (beta) : " + item.Roman, font1);
 
-                if (size3.Width > (float.Parse(Screen.PrimaryScreen.WorkingArea.Width.ToString())))
+                if (size3.Width > Screen.PrimaryScreen.WorkingArea.Width)
                 {
 
-                    float temp = size3.Width / (float.Parse(Screen.PrimaryScreen.WorkingArea.Width.ToString()));
+                    float temp = size3.Width / Screen.PrimaryScreen.WorkingArea.Width;
                     size3.Height = size3.Height * (temp + 2);
 
                 }
@@ -551,10 +550,10 @@ namespace GooTranslate2
                 Graphics g4 = this.CreateGraphics();
                 size4 = g4.MeasureString("Conjunction : " + item.Conjunction, font1);
 
-                if (size4.Width > (float.Parse(Screen.PrimaryScreen.WorkingArea.Width.ToString())))
+                if (size4.Width > Screen.PrimaryScreen.WorkingArea.Width)
                 {
 
-                    float temp = size4.Width / (float.Parse(Screen.PrimaryScreen.WorkingArea.Width.ToString()));
+                    float temp = size4.Width / Screen.PrimaryScreen.WorkingArea.Width;
                     size4.Height = size4.Height * (temp + 2);
 
                 }
@@ -570,10 +569,10 @@ namespace GooTranslate2
                 Graphics g5 = this.CreateGraphics();
                 size5 = g5.MeasureString("Adverb : " + item.Adverb, font1);
 
-                if (size5.Width > (float.Parse(Screen.PrimaryScreen.WorkingArea.Width.ToString())))
+                if (size5.Width > Screen.PrimaryScreen.WorkingArea.Width)
                 {
 
-                    float temp = size5.Width / (float.Parse(Screen.PrimaryScreen.WorkingArea.Width.ToString()));
+                    float temp = size5.Width / Screen.PrimaryScreen.WorkingArea.Width;
                     size5.Height = size5.Height * (temp + 2);
 
                 }
@@ -588,10 +587,10 @@ namespace GooTranslate2
                 Graphics g6 = this.CreateGraphics();
                 size6 = g6.MeasureString("Noun : " + item.Noun, font1);
 
-                if (size6.Width > (float.Parse(Screen.PrimaryScreen.WorkingArea.Width.ToString())))
+                if (size6.Width > Screen.PrimaryScreen.WorkingArea.Width)
                 {
 
-                    float temp = size6.Width / (float.Parse(Screen.PrimaryScreen.WorkingArea.Width.ToString()));
+                    float temp = size6.Width / Screen.PrimaryScreen.WorkingArea.Width;
                     size6.Height = size6.Height * (temp + 2);
 
                 }
@@ -606,10 +605,10 @@ namespace GooTranslate2
                 Graphics g7 = this.CreateGraphics();
                 size7 = g7.MeasureString("Interjection : " + item.Interject, font1);
 
-                if (size7.Width > (float.Parse(Screen.PrimaryScreen.WorkingArea.Width.ToString())))
+                if (size7.Width > Screen.PrimaryScreen.WorkingArea.Width)
                 {
 
-                    float temp = size7.Width / (float.Parse(Screen.PrimaryScreen.WorkingArea.Width.ToString()));
+                    float temp = size7.Width / Screen.PrimaryScreen.WorkingArea.Width;
                     size7.Height = size7.Height * (temp + 2);
 
                 }
@@ -624,10 +623,10 @@ namespace GooTranslate2
                 Graphics g8 = this.CreateGraphics();
                 size8 = g8.MeasureString("Abbreviation : " + item.Abb, font1);
 
-                if (size8.Width > (float.Parse(Screen.PrimaryScreen.WorkingArea.Width.ToString())))
+                if (size8.Width > Screen.PrimaryScreen.WorkingArea.Width)
                 {
 
-                    float temp = size8.Width / (float.Parse(Screen.PrimaryScreen.WorkingArea.Width.ToString()));
+                    float temp = size8.Width / Screen.PrimaryScreen.WorkingArea.Width;
                     size8.Height = size8.Height * (temp + 2);
 
                 }
@@ -642,10 +641,10 @@ namespace GooTranslate2
                 Graphics g9 = this.CreateGraphics();
                 size9 = g9.MeasureString("Verb : " + item.Verb, font1);
 
-                if (size9.Width > (float.Parse(Screen.PrimaryScreen.WorkingArea.Width.ToString())))
+                if (size9.Width > Screen.PrimaryScreen.WorkingArea.Width)
                 {
 
-                    float temp = size9.Width / (float.Parse(Screen.PrimaryScreen.WorkingArea.Width.ToString()));
+                    float temp = size9.Width / Screen.PrimaryScreen.WorkingArea.Width;
                     size9.Height = size9.Height * (temp + 2);
 
                 }
@@ -660,10 +659,10 @@ namespace GooTranslate2
                 Graphics g10 = this.CreateGraphics();
                 size10 = g10.MeasureString("Pronoun : " + item.Pronoun, font1);
 
-                if (size10.Width > (float.Parse(Screen.PrimaryScreen.WorkingArea.Width.ToString())))
+                if (size10.Width > Screen.PrimaryScreen.WorkingArea.Width)
                 {
 
-                    float temp = size10.Width / (float.Parse(Screen.PrimaryScreen.WorkingArea.Width.ToString()));
+                    float temp = size10.Width / Screen.PrimaryScreen.WorkingArea.Width;
                     size10.Height = size10.Height * (temp + 2);
 
                 }
@@ -820,7 +819,7 @@ namespace GooTranslate2
                     // the reply has no "]]" or no comma, Substring is given -1 and throws
                     // ArgumentOutOfRangeException, which the catch below turns into an empty
                     // romanization.
-                    lastPart = (fromBuilder.ToString().Substring(0, fromBuilder.ToString().IndexOf("]]")).ToString());
+                    lastPart = fromBuilder.ToString().Substring(0, fromBuilder.ToString().IndexOf("]]"));
                     
                     int i = lastPart.LastIndexOf(',');
 
@@ -840,7 +839,7 @@ namespace GooTranslate2
                         result = result.Remove(0, 2);
                         result = result.Remove(result.Length - 1, 1);
                         result = result.Replace("\"", "");
-                        advrb = result.ToString();
+                        advrb = result;
                     }
                     // The \b boundaries keep "adverb" from matching here, while the quoted "verb"
                     // key has a boundary on both sides.
@@ -854,7 +853,7 @@ namespace GooTranslate2
                         result = result.Remove(0, 2);
                         result = result.Remove(result.Length - 1, 1);
                         result = result.Replace("\"", "");
-                        verb = result.ToString();
+                        verb = result;
                     }
                     if (Regex.IsMatch(fromBuilder.ToString(), @"pronoun"))
                     {
@@ -866,7 +865,7 @@ namespace GooTranslate2
                         result = result.Remove(0, 2);
                         result = result.Remove(result.Length - 1, 1);
                         result = result.Replace("\"", "");
-                        pronoun = result.ToString();
+                        pronoun = result;
                     }
                     if (fromBuilder.ToString().Contains("conjunction"))
                     {
@@ -878,7 +877,7 @@ namespace GooTranslate2
                         result = result.Remove(0, 2);
                         result = result.Remove(result.Length - 1, 1);
                         result = result.Replace("\"", "");
-                        con = result.ToString();
+                        con = result;
                     }
                     // The \b boundaries keep "pronoun" from matching here.
                     if (Regex.IsMatch(fromBuilder.ToString(), @"\bnoun\b"))
@@ -891,7 +890,7 @@ namespace GooTranslate2
                         result = result.Remove(0, 2);
                         result = result.Remove(result.Length - 1, 1);
                         result = result.Replace("\"", "");
-                        noun = result.ToString();
+                        noun = result;
                     }
                     if (fromBuilder.ToString().Contains("interjection"))
                     {
@@ -903,7 +902,7 @@ namespace GooTranslate2
                         result = result.Remove(0, 2);
                         result = result.Remove(result.Length - 1, 1);
                         result = result.Replace("\"", "");
-                        interject = result.ToString();
+                        interject = result;
                     }
                     if (fromBuilder.ToString().Contains("abbreviation"))
                     {
@@ -915,14 +914,14 @@ namespace GooTranslate2
                         result = result.Remove(0, 2);
                         result = result.Remove(result.Length - 1, 1);
                         result = result.Replace("\"", "");
-                        abb = result.ToString();
+                        abb = result;
                     }
                 }
                 else
                 {
                     verb = string.Empty; interject = string.Empty; noun = string.Empty;
                     con = string.Empty; abb = string.Empty; advrb = string.Empty;
-                    lastPart = (fromBuilder.ToString().Substring(0, fromBuilder.ToString().LastIndexOf("]]")).ToString());
+                    lastPart = fromBuilder.ToString().Substring(0, fromBuilder.ToString().LastIndexOf("]]"));
 
                     int i = lastPart.LastIndexOf(',');
 
@@ -979,7 +978,7 @@ namespace GooTranslate2
             if (newPage.Contains("ṅ")) newPage = newPage.Replace("ṅ", "n");
             if (newPage.Contains("r̥")) newPage = newPage.Replace("r̥", "r");
 
-            return newPage.ToString();
+            return newPage;
 
         }
         private delegate void SetFormVisibleCallBack(String p, String q);
@@ -1177,7 +1176,7 @@ namespace GooTranslate2
                 fromLabel = tempLabel;
             }
             tempTrans = tempTrans.Trim();
-            return tempTrans.ToString();
+            return tempTrans;
         }
 
 
@@ -1623,7 +1622,7 @@ namespace GooTranslate2
             {
                 if (lang.favLang != string.Empty)
                 {
-                    String getFavLang = extractTextFromFavLangs(lang.favLang);
+                    extractTextFromFavLangs(lang.favLang);
                     checkAndMarkDef();
                 }
             }

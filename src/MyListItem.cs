@@ -519,9 +519,6 @@ namespace GooTranslate2
 			if (currentMaterial != "")
 				materials.Add(currentMaterial);
 
-			string[] falssy = new string[materials.Count];
-			materials.CopyTo(falssy, 0);
-
 			return materials;
 		}
 

@@ -542,9 +542,7 @@ namespace GooTranslate2
         /// </summary>
         public string getCode(string langText)
         {
-            string text = (langpair[langText]).ToString();
-            
-            return text;
+            return langpair[langText];
         }
 
         /// <summary>
@@ -671,8 +669,8 @@ namespace GooTranslate2
                 item.Height = height;
                 // Text holds the name and Tag the code. subMenu1_OnItemClick reads both back from
                 // the tapped item.
-                item.Text = myList[i].Key.ToString();
-                item.Tag = myList[i].Value.ToString();
+                item.Text = myList[i].Key;
+                item.Tag = myList[i].Value;
 
                 // Auto-Detect still receives the play icon below, because "-" is not in
                 // voiceNotSupported, but the icon is hidden by this flag.
@@ -1041,7 +1039,7 @@ namespace GooTranslate2
         private void subMenu1_OnItemClick(object sender, mirabyte.Mobile.TouchControls2.ItemEventArgs e)
         {
             
-            string langName = (((mirabyte.Mobile.TouchControls2.TouchListDefaultItem)sender).Text).ToString();
+            string langName = ((mirabyte.Mobile.TouchControls2.TouchListDefaultItem)sender).Text;
             string langCode = (((TouchListDefaultItem)sender).Tag).ToString();
 
 

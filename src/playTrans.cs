@@ -44,7 +44,7 @@ namespace GooTranslate2
                 // Playback only runs when the file exists after the download.
                 if (File.Exists(filePath))
                 {
-                    IntPtr rc = SndPlaySync(filePath, 0x0000);
+                    SndPlaySync(filePath, 0x0000);
                 }
             }
             else
@@ -59,7 +59,7 @@ namespace GooTranslate2
                 string filePath = @"\Windows\out.wav";
                 if (File.Exists(filePath))
                 { 
-                    IntPtr rc = SndPlaySync(filePath, 0x0000);
+                    SndPlaySync(filePath, 0x0000);
                 }
             }
             }
