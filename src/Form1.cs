@@ -90,7 +90,7 @@ namespace GooTranslate2
         {
 
             InitializeComponent();
-            touchTextBox1.ExtraButton1Clicked += new System.EventHandler(touchPictureButton5_Click);
+            touchTextBox1.ExtraButton1Clicked += new System.EventHandler(touchTextBox1_ExtraButton1Clicked);
             if (Screen.PrimaryScreen.WorkingArea.Width <= 320)
             {
                 this.touchTextBox1.ExtraButton1 = AlphaImage.FromByteArray(global::GooTranslate2.Properties.Resources.delSmall);
@@ -147,7 +147,7 @@ namespace GooTranslate2
             checkAndMarkDef();
             checkAndMarkFav();
         }
-        private void touchPictureButton5_Click(object sender, EventArgs e)
+        private void touchTextBox1_ExtraButton1Clicked(object sender, EventArgs e)
         {
             touchTextBox1.TextBoxText = "";
         }
@@ -1594,7 +1594,7 @@ namespace GooTranslate2
                 useOne = false;
             }
         }
-        private void touchTextBox1_GotFocustouchTextBox1_Click(object sender, EventArgs e)
+        private void touchTextBox1_Click(object sender, EventArgs e)
         {
             this.inputPanel1.Enabled = true;
             
@@ -2545,7 +2545,7 @@ namespace GooTranslate2
             this.touchTextBox1.TextBoxBorderStyle = mirabyte.Mobile.TouchControls2.TextBoxBorderStyle.Skinned;
             this.touchTextBox1.TextBoxText = "";
             this.touchTextBox1.WordWrap = true;
-            this.touchTextBox1.Click += new System.EventHandler(this.touchTextBox1_GotFocustouchTextBox1_Click);
+            this.touchTextBox1.Click += new System.EventHandler(this.touchTextBox1_Click);
             this.touchTextBox1.TextBoxTextChanged += new System.EventHandler(this.touchTextBox1_TextBoxTextChanged);
             this.touchTextBox1.GotFocus += new System.EventHandler(this.touchTextBox1_GotFocus);
             // 
