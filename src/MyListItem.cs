@@ -45,16 +45,16 @@ namespace GooTranslate2
         private string transText = string.Empty;
 
 		
-		private float hit1 = -1f;
-		private float hit2 = -1f;
-		private float hit3 = -1f;
-		private float hit4 = -1f;
-		private float hit5 = -1f;
-		private float hit6 = -1f;
-        private float hit7 = -1f;
-        private float hit8 = -1f;
-        private float hit9 = -1f;
-        private float hit10 = -1f;
+		private float ht1 = -1f;
+		private float ht2 = -1f;
+		private float ht3 = -1f;
+		private float ht4 = -1f;
+		private float ht5 = -1f;
+		private float ht6 = -1f;
+        private float ht7 = -1f;
+        private float ht8 = -1f;
+        private float ht9 = -1f;
+        private float ht10 = -1f;
 
 		
 		
@@ -222,82 +222,82 @@ namespace GooTranslate2
 		public float Ht1
 		{
 
-				get {return hit1;}
+				get {return ht1;}
 
-				set {hit1 = value; this.Update();}
+				set {ht1 = value; this.Update();}
 				
 		}
 		public float Ht2
 		{
 
-				get {return hit2;}
+				get {return ht2;}
 
-				set {hit2 = value; this.Update();}
+				set {ht2 = value; this.Update();}
 				
 		}
 		public float Ht3
 		{
 
-				get {return hit3;}
+				get {return ht3;}
 
-				set {hit3 = value; this.Update();}
+				set {ht3 = value; this.Update();}
 				
 		}
 		public float Ht4
 		{
 
-				get {return hit4;}
+				get {return ht4;}
 
-				set {hit4 = value; this.Update();}
+				set {ht4 = value; this.Update();}
 				
 		}
 		public float Ht5
 		{
 
-				get {return hit5;}
+				get {return ht5;}
 
-				set {hit5 = value; this.Update();}
+				set {ht5 = value; this.Update();}
 				
 		}
 		public float Ht6
 		{
 
-				get {return hit6;}
+				get {return ht6;}
 
-				set {hit6 = value; this.Update();}
+				set {ht6 = value; this.Update();}
 				
 		}
 
 		public float Ht7
 		{
 
-				get {return hit7;}
+				get {return ht7;}
 
-				set {hit7 = value; this.Update();}
+				set {ht7 = value; this.Update();}
 				
 		}
 		public float Ht8
 		{
 
-				get {return hit8;}
+				get {return ht8;}
 
-				set {hit8 = value; this.Update();}
+				set {ht8 = value; this.Update();}
 				
 		}
 		public float Ht9
 		{
 
-				get {return hit9;}
+				get {return ht9;}
 
-				set {hit9 = value; this.Update();}
+				set {ht9 = value; this.Update();}
 				
 		}
 		public float Ht10
 		{
 
-				get {return hit10;}
+				get {return ht10;}
 
-				set {hit10 = value; this.Update();}
+				set {ht10 = value; this.Update();}
 				
 		}
 
@@ -382,61 +382,61 @@ namespace GooTranslate2
             using (Pen border = new Pen(Color.FromArgb(255, 255, 255))) g.DrawRectangle(border, nxtRect);
 
             // Every band is the working-area width minus 15, not the clip width. Each next band
-            // starts 2 pixels below the one above, e.g. hit2 = 20 gives r1 height 22, so r2 starts
+            // starts 2 pixels below the one above, e.g. ht2 = 20 gives r1 height 22, so r2 starts
             // at r1.Top + 24.
-            Rectangle r1 = new Rectangle(r.Left + 2, r.Top + 2, Screen.PrimaryScreen.WorkingArea.Width - 15, (int) hit2 + 2);
+            Rectangle r1 = new Rectangle(r.Left + 2, r.Top + 2, Screen.PrimaryScreen.WorkingArea.Width - 15, (int) ht2 + 2);
             g.DrawString(transText + subText, fRom, tBrush, r1);
 
-            Rectangle r2 = new Rectangle(r1.Left, r1.Top + r1.Height + 2, Screen.PrimaryScreen.WorkingArea.Width - 15, (int)hit1);
+            Rectangle r2 = new Rectangle(r1.Left, r1.Top + r1.Height + 2, Screen.PrimaryScreen.WorkingArea.Width - 15, (int)ht1);
             g.DrawString(this.text, fText, b, r2);
 
             // Band rectangles are laid out even when their field is empty, so an empty field still
             // leaves a gap as tall as its Ht value.
-            Rectangle r3 = new Rectangle(r2.Left, r2.Top + (r2.Height + 2), Screen.PrimaryScreen.WorkingArea.Width - 15, (int)hit3);
+            Rectangle r3 = new Rectangle(r2.Left, r2.Top + (r2.Height + 2), Screen.PrimaryScreen.WorkingArea.Width - 15, (int)ht3);
             if (roman != "")
             {
                 g.DrawString("Romanization (beta) : " + this.roman, fSubText, rBrush, r3);
             }
             
             
-            Rectangle r4 = new Rectangle(r3.Left, r3.Top + (r3.Height + 2), Screen.PrimaryScreen.WorkingArea.Width - 15, (int)hit4);
+            Rectangle r4 = new Rectangle(r3.Left, r3.Top + (r3.Height + 2), Screen.PrimaryScreen.WorkingArea.Width - 15, (int)ht4);
             if (conjuc != "")
             {
                 g.DrawString("Conjucation : " + this.conjuc, fSubText, rBrush, r4);
             }
             
-            Rectangle r5 = new Rectangle(r4.Left, r4.Top + (r4.Height + 2), Screen.PrimaryScreen.WorkingArea.Width - 15, (int)hit5);
+            Rectangle r5 = new Rectangle(r4.Left, r4.Top + (r4.Height + 2), Screen.PrimaryScreen.WorkingArea.Width - 15, (int)ht5);
             if (adverb != "")
             {
                 g.DrawString("Adverb : " + this.adverb, fSubText, rBrush, r5);
             }
             
-            Rectangle r6 = new Rectangle(r5.Left, r5.Top + (r5.Height + 2), Screen.PrimaryScreen.WorkingArea.Width - 15, (int)hit6);
+            Rectangle r6 = new Rectangle(r5.Left, r5.Top + (r5.Height + 2), Screen.PrimaryScreen.WorkingArea.Width - 15, (int)ht6);
             if (noun != "")
             {
                 g.DrawString("Noun : " + this.noun, fSubText, rBrush, r6);
             }
 
-            Rectangle r7 = new Rectangle(r6.Left, r6.Top + (r6.Height + 2), Screen.PrimaryScreen.WorkingArea.Width - 15, (int)hit7);
+            Rectangle r7 = new Rectangle(r6.Left, r6.Top + (r6.Height + 2), Screen.PrimaryScreen.WorkingArea.Width - 15, (int)ht7);
             if (interject != "")
             {
                 g.DrawString("Interjection : " + this.interject, fSubText, rBrush, r7);
             }
             
-            Rectangle r8 = new Rectangle(r7.Left, r7.Top + (r7.Height + 2), Screen.PrimaryScreen.WorkingArea.Width - 15, (int)hit8);
+            Rectangle r8 = new Rectangle(r7.Left, r7.Top + (r7.Height + 2), Screen.PrimaryScreen.WorkingArea.Width - 15, (int)ht8);
             if (abb != "")
             {
                 g.DrawString("Abbreviation : " + this.abb, fSubText, rBrush, r8);
             }
 
-            Rectangle r9 = new Rectangle(r8.Left, r8.Top + (r8.Height + 2), Screen.PrimaryScreen.WorkingArea.Width - 15, (int) hit9);
+            Rectangle r9 = new Rectangle(r8.Left, r8.Top + (r8.Height + 2), Screen.PrimaryScreen.WorkingArea.Width - 15, (int) ht9);
             if (verb != "")
             {
                 g.DrawString("Verb : " + this.verb, fSubText, rBrush, r9);
             }
 
             // The cast applies before the multiply, so 12.7 becomes 12 and then 36.
-            Rectangle r10 = new Rectangle(r9.Left, r9.Top + (r9.Height + 2), Screen.PrimaryScreen.WorkingArea.Width - 15, (int) hit10*3);
+            Rectangle r10 = new Rectangle(r9.Left, r9.Top + (r9.Height + 2), Screen.PrimaryScreen.WorkingArea.Width - 15, (int) ht10*3);
             if (pronoun != "")
             {
                 g.DrawString("Pronoun : " + this.pronoun, fSubText, rBrush, r10);
