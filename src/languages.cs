@@ -56,7 +56,7 @@ namespace GooTranslate2
         public string favLang = string.Empty;
 
         public string filePath = string.Empty;
-        public bool isComingLagFav = false;
+        public bool isComingLangFav = false;
 
         public bool bingSupport = false;
         public string BingLang = String.Empty;
@@ -185,7 +185,7 @@ namespace GooTranslate2
             favLang = string.Empty;
 
             filePath = String.Empty;
-            isComingLagFav = false;
+            isComingLangFav = false;
 
             bingSupport = false;
             BingLang = String.Empty;
@@ -243,7 +243,7 @@ namespace GooTranslate2
             favLang = string.Empty;
 
             filePath = String.Empty;
-            isComingLagFav = false;
+            isComingLangFav = false;
 
             bingSupport = false;
             BingLang = String.Empty;
@@ -351,7 +351,7 @@ namespace GooTranslate2
         {
             InitializeComponent();
             filePath = filep;
-            isComingLagFav = param;
+            isComingLangFav = param;
             // filePath must be assigned first, because initFavLangList reads the field to look for
             // the favourites file.
             initFavLangList(param);
@@ -749,7 +749,7 @@ namespace GooTranslate2
         {
             // Swaps the list contents in place without closing the form, so the height has to be
             // recalculated for the new row count.
-            loadFavLangs(isComingLagFav, filePath);
+            loadFavLangs(isComingLangFav, filePath);
             resizeListBox();
         }
 
