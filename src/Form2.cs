@@ -54,7 +54,7 @@ namespace GooTranslate2
         private void checkForUpdate()
         {
             StringBuilder buffer = new StringBuilder();
-            byte[] data = new byte[0x2000];
+            byte[] data = new byte[8192];
             try
             {
                 HttpWebRequest request = (HttpWebRequest)WebRequest.Create("http://updates.example/anuvadakupdate/");
@@ -135,38 +135,38 @@ namespace GooTranslate2
             this.menuItem2.Click += new EventHandler(this.menuItem2_Click);
             this.label1.Font = new Font("Arial", 14f, FontStyle.Bold);
             this.label1.ForeColor = SystemColors.ActiveBorder;
-            this.label1.Location = new Point(0x2e, 0x1a);
+            this.label1.Location = new Point(46, 26);
             this.label1.Name = "label1";
-            this.label1.Size = new Size(0xa4, 0x1a);
+            this.label1.Size = new Size(164, 26);
             this.label1.Text = "Anuvadak v1.1.1";
             this.label2.Font = new Font("Tahoma", 11f, FontStyle.Regular);
-            this.label2.ForeColor = Color.FromArgb(0x40, 0x40, 0x80);
-            this.label2.Location = new Point(0x31, 0x34);
+            this.label2.ForeColor = Color.FromArgb(64, 64, 128);
+            this.label2.Location = new Point(49, 52);
             this.label2.Name = "label2";
-            this.label2.Size = new Size(0x8e, 0x31);
+            this.label2.Size = new Size(142, 49);
             this.label2.Text = "Google translator for Windows Mobile";
             this.label2.TextAlign = ContentAlignment.TopCenter;
             this.label3.Font = new Font("Tahoma", 8f, FontStyle.Regular);
-            this.label3.Location = new Point(3, 0x7c);
+            this.label3.Location = new Point(3, 124);
             this.label3.Name = "label3";
-            this.label3.Size = new Size(0xea, 0x34);
+            this.label3.Size = new Size(234, 52);
             this.label3.Text = "Checking for updates ... Please wait";
             this.label3.TextAlign = ContentAlignment.TopCenter;
             this.button1.BackColor = Color.Sienna;
             this.button1.ForeColor = Color.White;
-            this.button1.Location = new Point(0x34, 0xbd);
+            this.button1.Location = new Point(52, 189);
             this.button1.Name = "button1";
-            this.button1.Size = new Size(0x8b, 0x1d);
+            this.button1.Size = new Size(139, 29);
             this.button1.TabIndex = 3;
             this.button1.Text = "Download";
             this.button1.Visible = false;
             this.button1.Click += new EventHandler(this.button1_Click);
-            this.timer1.Interval = 0x5dc;
+            this.timer1.Interval = 1500;
             this.timer1.Tick += new EventHandler(this.timer1_Tick);
             base.AutoScaleDimensions = new SizeF(96f, 96f);
             base.AutoScaleMode = AutoScaleMode.Dpi;
             base.AutoScroll = true;
-            base.ClientSize = new Size(240, 0x10c);
+            base.ClientSize = new Size(240, 268);
             base.Controls.Add(this.button1);
             base.Controls.Add(this.label3);
             base.Controls.Add(this.label2);
